@@ -71,8 +71,8 @@ public class AudioListenerRecorder : MonoBehaviour
 			}
 			
 			// The clip is created with 2 channels and takes the interleaved samples as they
-			// arrive; buffer.Count is used as its length.
-			record = AudioClip.Create("recorded",buffer.Count,2,outputRate, false,false);
+			// arrive; its length counts samples per channel, half of buffer.Count.
+			record = AudioClip.Create("recorded",buffer.Count / 2,2,outputRate, false,false);
 			float[] samples = new float[buffer.Count];
 			for(int i=0; i<buffer.Count; i++)
 			{
