@@ -138,8 +138,7 @@ public static class Program
             int next = 2 + constructor.GetParameters().Length;
             if (args.Length < next)
                 return type.Name + " takes a constructor argument";
-            object[] values = constructor.GetParameters().Length == 0 ? new object[0] : Parse(new[] { args[2] }, constructor.GetParameters());
-            SoundEffect effect = (SoundEffect)constructor.Invoke(values);
+            SoundEffect effect = (SoundEffect)constructor.Invoke(Parse(args[2..next], constructor.GetParameters()));
             effect.effectEnabled = true;
             for (; next < args.Length; next++)
             {

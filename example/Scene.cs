@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Scene
 {
-    public static readonly string[] DrumPads = { "crash", "hihat1", "hihat2", "hihat3", "snare1", "tambourine", "tom1", "tom3", "hihat4", "snare2", "ride", "tom2", "tom4", "snare3", "kick" };
+    private static readonly string[] DrumPads = { "crash", "hihat1", "hihat2", "hihat3", "snare1", "tambourine", "tom1", "tom3", "hihat4", "snare2", "ride", "tom2", "tom4", "snare3", "kick" };
 
     /// <summary>
     /// Unloads whatever scene was there and builds this one; Engine.Frame then starts it.

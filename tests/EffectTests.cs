@@ -21,7 +21,7 @@ public class EffectTests
         return peak;
     }
 
-    private static Filter Filter(Filter.FilterMode mode, Filter.FilterOrder order, float cutoff)
+    private static Filter Tuned(Filter.FilterMode mode, Filter.FilterOrder order, float cutoff)
     {
         Filter filter = new Filter();
         filter.SetFilterMode(mode);
@@ -60,16 +60,16 @@ public class EffectTests
     [Fact]
     public void FilterModesKeepTheirBandAndHigherOrdersCutMore()
     {
-        Filter.FilterOrder second = global::Filter.FilterOrder.Second_12db_oct;
-        Assert.InRange(Peak(Filter(global::Filter.FilterMode.LowPass, second, 0.1f).Process, 0.01), 0.95f, 1.05f);
-        Assert.InRange(Peak(Filter(global::Filter.FilterMode.LowPass, second, 0.1f).Process, 0.6), 0f, 0.05f);
-        Assert.InRange(Peak(Filter(global::Filter.FilterMode.HighPass, second, 0.1f).Process, 0.01), 0f, 0.05f);
-        Assert.InRange(Peak(Filter(global::Filter.FilterMode.HighPass, second, 0.1f).Process, 0.6), 0.95f, 1.05f);
-        Assert.InRange(Peak(Filter(global::Filter.FilterMode.BandPass, second, 0.1f).Process, 0.1), 0.95f, 1.05f);
-        Assert.InRange(Peak(Filter(global::Filter.FilterMode.BandPass, second, 0.1f).Process, 0.01), 0f, 0.1f);
-        Assert.InRange(Peak(Filter(global::Filter.FilterMode.BandPass, second, 0.1f).Process, 0.6), 0f, 0.1f);
-        float first = Peak(Filter(global::Filter.FilterMode.LowPass, global::Filter.FilterOrder.First_06db_oct, 0.1f).Process, 0.4);
-        float fourth = Peak(Filter(global::Filter.FilterMode.LowPass, global::Filter.FilterOrder.Fourth_24db_oct, 0.1f).Process, 0.4);
+        Filter.FilterOrder second = Filter.FilterOrder.Second_12db_oct;
+        Assert.InRange(Peak(Tuned(Filter.FilterMode.LowPass, second, 0.1f).Process, 0.01), 0.95f, 1.05f);
+        Assert.InRange(Peak(Tuned(Filter.FilterMode.LowPass, second, 0.1f).Process, 0.6), 0f, 0.05f);
+        Assert.InRange(Peak(Tuned(Filter.FilterMode.HighPass, second, 0.1f).Process, 0.01), 0f, 0.05f);
+        Assert.InRange(Peak(Tuned(Filter.FilterMode.HighPass, second, 0.1f).Process, 0.6), 0.95f, 1.05f);
+        Assert.InRange(Peak(Tuned(Filter.FilterMode.BandPass, second, 0.1f).Process, 0.1), 0.95f, 1.05f);
+        Assert.InRange(Peak(Tuned(Filter.FilterMode.BandPass, second, 0.1f).Process, 0.01), 0f, 0.1f);
+        Assert.InRange(Peak(Tuned(Filter.FilterMode.BandPass, second, 0.1f).Process, 0.6), 0f, 0.1f);
+        float first = Peak(Tuned(Filter.FilterMode.LowPass, Filter.FilterOrder.First_06db_oct, 0.1f).Process, 0.4);
+        float fourth = Peak(Tuned(Filter.FilterMode.LowPass, Filter.FilterOrder.Fourth_24db_oct, 0.1f).Process, 0.4);
         Assert.True(fourth < first * first * first / 2, first + " then " + fourth);
     }
 
