@@ -71,14 +71,17 @@ public class AudioListenerRecorder : MonoBehaviour
 			}
 			
 			// The clip is created with 2 channels and takes the interleaved samples as they
-			// arrive; its length counts samples per channel, half of buffer.Count.
-			record = AudioClip.Create("recorded",buffer.Count / 2,2,outputRate, false,false);
-			float[] samples = new float[buffer.Count];
-			for(int i=0; i<buffer.Count; i++)
-			{
-				samples[i] = buffer[i];
+			// arrive; its length counts samples per channel, half of buffer.Count. The lock waits
+			// for a block the audio thread is still adding, so the list keeps its size while copied.
+			lock (buffer) {
+				record = AudioClip.Create("recorded",buffer.Count / 2,2,outputRate, false,false);
+				float[] samples = new float[buffer.Count];
+				for(int i=0; i<buffer.Count; i++)
+				{
+					samples[i] = buffer[i];
+				}
+				record.SetData(samples, 0);
 			}
-			record.SetData(samples, 0);
 
 			temp = GameObject.Find(Instrument + "Recorder");
 			
@@ -100,8 +103,10 @@ public class AudioListenerRecorder : MonoBehaviour
 	void OnAudioFilterRead (float[] data, int channels)
 	{
 		if (recOutput) {
-			foreach(float value in data) {
-				buffer.Add(value);
+			lock (buffer) {
+				foreach(float value in data) {
+					buffer.Add(value);
+				}
 			}
 		}
 	

@@ -70,7 +70,7 @@ public class Delay : SoundEffect
             delayReader = delayWriter - delaySamples;
             if (delayReader < 0)
             {
-                delayReader = delayReader + bufferSize - 1; //Circular buffers
+                delayReader = delayReader + bufferSize; //Circular buffers
             }
 
             indexCurrent = delayReader;
@@ -78,7 +78,7 @@ public class Delay : SoundEffect
             indexPrevious = delayReader - 1;
             if (indexPrevious < 0)
             {
-                indexPrevious = indexPrevious + bufferSize - 1;
+                indexPrevious = indexPrevious + bufferSize;
             }
 
 

@@ -94,7 +94,8 @@ public class DropDownPanel : MonoBehaviour {
 			delegate{
 			_isShowing = true;
 			// Flips the toggle sprite vertically to show the panel is open.
-			ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Vertically;
+			if(ui_openCloseButton)
+				ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Vertically;
 			if(EventDelegate.IsValid(onOpened))
 				{EventDelegate.Execute(onOpened);}
 		}
@@ -113,7 +114,8 @@ public class DropDownPanel : MonoBehaviour {
 		EventDelegate.Set(tween.onFinished,
 			delegate{
 			_isShowing = false;
-			ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Nothing;
+			if(ui_openCloseButton)
+				ui_openCloseButton.tweenTarget.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Nothing;
 			if(EventDelegate.IsValid(onClosed))
 				{EventDelegate.Execute(onClosed);}
 		}

@@ -66,12 +66,13 @@ public class PlayBtn : MonoBehaviour {
 	
 	public void Play()
 	{
+		max = 0;
 		foreach(GameObject recorder in Recorders)
 		{
 			current = recorder.GetComponent<Recorder>().GetLength();
 			
-			// max is never reset, so it only grows across presses and SetFirstRec is called only
-			// when a longer take appears.
+			// max starts at 0 on each press, so SetFirstRec names the instrument with the longest
+			// take as it stands now.
 			if(max < current)
 			{
 				string s = recorder.name;
@@ -88,6 +89,8 @@ public class PlayBtn : MonoBehaviour {
 		}
 		
 		TrackLength = max;
+		// Timer reads Instrument on the next Update, before Update assigns it.
+		Instrument = gvars.GetComponent<GvarsScript>().GetFirstRec();
 
 		foreach(GameObject recorder in Recorders)
 		{

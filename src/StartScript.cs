@@ -80,10 +80,10 @@ public class StartScript : MonoBehaviour {
 		
 		help.GetComponent<UISprite>().topAnchor.relative = 0.24f;
 		help.GetComponent<UISprite>().bottomAnchor.relative = 0.1f;
-		// Left relative 1 with right 0.73 puts the icon in the right 27% of the area, with height
+		// Left relative 0.73 with right 1 puts the icon in the right 27% of the area, with height
 		// from 10% to 24%.
-		help.GetComponent<UISprite>().leftAnchor.relative = 1f;
-		help.GetComponent<UISprite>().rightAnchor.relative = 0.73f;
+		help.GetComponent<UISprite>().leftAnchor.relative = 0.73f;
+		help.GetComponent<UISprite>().rightAnchor.relative = 1f;
 	}
 
 	private void SetTitle(){

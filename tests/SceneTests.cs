@@ -82,7 +82,7 @@ public class SceneTests : IDisposable
         Assert.Equal("Player 0 0, Chooser 1 0, GameWidget 0 0, GameWidget 1 0", Anchors("ThumbWidget"));
         Assert.Equal("GameWidget 0.65 0, GameWidget 0.5 0, GameWidget 0.3 0, GameWidget 0.7 0", Anchors("Start"));
         Assert.Equal("GameWidget 1 0, GameWidget 0.75 0, GameWidget 0.1 0, GameWidget 0.9 0", Anchors("Title"));
-        Assert.Equal("GameWidget 0.24 0, GameWidget 0.1 0, GameWidget 1 0, GameWidget 0.73 0", Anchors("Help"));
+        Assert.Equal("GameWidget 0.24 0, GameWidget 0.1 0, GameWidget 0.73 0, GameWidget 1 0", Anchors("Help"));
         Assert.Equal(UIWidget.AspectRatioSource.BasedOnHeight, Get<UISprite>("Help").keepAspectRatio);
         foreach (string hidden in new[] { "Begin", "Shadow", "Chooser", "Back", "Confirm", "Clean", "Tutorial", "Player" })
             Assert.Equal(0f, Get<UIWidget>(hidden).alpha);
@@ -236,6 +236,11 @@ public class SceneTests : IDisposable
         Tap("Fade");
         Assert.False(panel.isShowing);
         Assert.Equal(new Vector3(0, 400, 0), panel.transform.localPosition);
+        panel.ui_openCloseButton = null; // code-only
+        panel.OpenPanel();
+        Assert.True(panel.isShowing);
+        panel.ClosePanel();
+        Assert.Equal("opened closedopened closedopened closed", events);
     }
 
     [Fact]
