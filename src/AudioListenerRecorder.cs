@@ -13,8 +13,6 @@ public class AudioListenerRecorder : MonoBehaviour
 	private int numBuffers;
 	private int outputRate = 44100;
 	
-	private GameObject temp;
-	
 	private GameObject[] Instruments;
 	
 	private GameObject[] Recorders;
@@ -83,9 +81,7 @@ public class AudioListenerRecorder : MonoBehaviour
 				record.SetData(samples, 0);
 			}
 
-			temp = GameObject.Find(Instrument + "Recorder");
-			
-			SaveRecord(temp);
+			SaveRecord(GameObject.Find(Instrument + "Recorder"));
 	
 		}
 	}

@@ -37,7 +37,7 @@ public class BassScript : MonoBehaviour
 
             // This is a character code: 48 is '0', 49 is '1' and 50 is '2'. Any other first
             // character keeps the editor's left and right anchors.
-            octave = (int)thumb.name[0];
+            octave = thumb.name[0];
 
 
 
@@ -61,8 +61,7 @@ public class BassScript : MonoBehaviour
             {
                 // int.Parse throws if this character is not a digit, and names shorter than three
                 // characters throw as well.
-                string s = thumb.name[2].ToString();
-                note = int.Parse(s);
+                note = int.Parse(thumb.name[2].ToString());
 
             }
             else

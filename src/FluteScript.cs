@@ -37,7 +37,7 @@ public class FluteScript : MonoBehaviour
 
             // This is a character code. Any first character other than '0' or '1' keeps the
             // editor's left and right anchors.
-            octave = (int)thumb.name[0];
+            octave = thumb.name[0];
 
 
 
@@ -59,10 +59,9 @@ public class FluteScript : MonoBehaviour
 
             if (thumb.name.Length != 4)
             {
-                string s = thumb.name[2].ToString();
                 // int.Parse throws if this character is not a digit, and names shorter than three
                 // characters throw as well.
-                note = int.Parse(s);
+                note = int.Parse(thumb.name[2].ToString());
 
             }
             else

@@ -36,7 +36,7 @@ public class GuitarScript : MonoBehaviour
 
             // This is a character code: 48 is '0' (left), 49 is '1' (centre) and 50 is '2'
             // (right). Any other first character keeps the editor's left and right anchors.
-            octave = (int)thumb.name[0];
+            octave = thumb.name[0];
 
 
 
@@ -65,10 +65,9 @@ public class GuitarScript : MonoBehaviour
 
             if (thumb.name.Length != 4)
             {
-                string s = thumb.name[2].ToString();
                 // int.Parse throws if this character is not a digit, and names shorter than three
                 // characters throw as well.
-                note = int.Parse(s);
+                note = int.Parse(thumb.name[2].ToString());
 
             }
             else

@@ -57,11 +57,8 @@ public class  PianoScript : MonoBehaviour {
 			// Names of length four carry a two-digit note; every other length is read as a single
 			// digit at index 2.
 			if (thumb.name.Length != 4) {
-				string n = thumb.name[2].ToString();
-				note = int.Parse (n);
+				note = int.Parse (thumb.name[2].ToString());
 			} else {
-				string n = thumb.name[2].ToString();
-				string m = thumb.name[3].ToString();
 				note = int.Parse(thumb.name[2].ToString() + thumb.name[3].ToString());
 			}
 			
@@ -75,7 +72,7 @@ public class  PianoScript : MonoBehaviour {
 			else if(note == 12)
 			{
 				top = 1-end;
-				bottom = 1-part-end;;
+				bottom = 1-part-end;
 			}
 			
 			else

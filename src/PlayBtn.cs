@@ -16,8 +16,6 @@ public class PlayBtn : MonoBehaviour {
 	
 	private string Instrument;
 	
-	GameObject temp;
-	
 	GameObject[] Recorders;
 	
 	private GameObject Slider;
@@ -75,14 +73,9 @@ public class PlayBtn : MonoBehaviour {
 			// take as it stands now.
 			if(max < current)
 			{
-				string s = recorder.name;
-				
-				int l = s.Length;
 				// Removes the eight-character suffix "Recorder" from the object name to get the
 				// instrument name.
-				string t = recorder.name.Substring(0,l-8);
-				
-				gvars.GetComponent<GvarsScript>().SetFirstRec(t);
+				gvars.GetComponent<GvarsScript>().SetFirstRec(recorder.name.Substring(0,recorder.name.Length-8));
 				
 				max = current;
 			}

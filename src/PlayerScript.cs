@@ -86,7 +86,7 @@ public class PlayerScript : MonoBehaviour {
 
 				temp.AddComponent<TweenRotation>();
 				
-				temp.GetComponent<TweenRotation>().GetComponent<UITweener>().style = UITweener.Style.Loop;
+				temp.GetComponent<TweenRotation>().style = UITweener.Style.Loop;
 				// The spin stays off until a take is recording; TweenEnabler turns it on and off.
 				temp.GetComponent<TweenRotation>().enabled = false;
 				

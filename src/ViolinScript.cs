@@ -46,11 +46,8 @@ public class  ViolinScript : MonoBehaviour {
 			}
 
 			if (thumb.name.Length != 4) {
-				string n = thumb.name[2].ToString();
-				note = int.Parse (n);
+				note = int.Parse (thumb.name[2].ToString());
 			} else {
-				string n = thumb.name[2].ToString();
-				string m = thumb.name[3].ToString();
 				note = int.Parse(thumb.name[2].ToString() + thumb.name[3].ToString());
 			}
 			
@@ -64,7 +61,7 @@ public class  ViolinScript : MonoBehaviour {
 			else if(note == 0)
 			{
 				top = 1-end;
-				bottom = 1-part-end;;
+				bottom = 1-part-end;
 			}
 			
 			else
