@@ -12,7 +12,7 @@ public class DrumsScript : MonoBehaviour
     /// Not cleared between pads. A name that is in no list reuses the previous pad's column and
     /// matches no row, so its top and bottom stay as set in the editor.
     /// </summary>
-    private string checker = string.Empty;
+    private string column = string.Empty;
     private string[] leftcolumn = { "crash", "hihat1", "hihat2", "hihat3", "snare1" };
     private string[] centercolumn = { "tambourine", "tom1", "tom3", "hihat4", "snare2" };
     private string[] rightcolumn = { "ride", "tom2", "tom4", "snare3", "kick" };
@@ -29,7 +29,7 @@ public class DrumsScript : MonoBehaviour
             {
                 if (thumb.name.CompareTo(leftcolumn[i]) == 0)
                 {
-                    checker = "leftcolumn";
+                    column = "leftcolumn";
                     break;
                 }
 
@@ -39,7 +39,7 @@ public class DrumsScript : MonoBehaviour
             {
                 if (thumb.name.CompareTo(centercolumn[k]) == 0)
                 {
-                    checker = "centercolumn";
+                    column = "centercolumn";
                     break;
                 }
 
@@ -51,7 +51,7 @@ public class DrumsScript : MonoBehaviour
             {
                 if (thumb.name.CompareTo(rightcolumn[j]) == 0)
                 {
-                    checker = "rightcolumn";
+                    column = "rightcolumn";
                     break;
                 }
 
@@ -69,7 +69,7 @@ public class DrumsScript : MonoBehaviour
             thumb.GetComponent<UISprite>().aspectRatio = 1;
 
 
-            if (checker == "leftcolumn")
+            if (column == "leftcolumn")
             {
                 // Columns share their inner edges (0.34 and 0.66) with no gap and leave 0.02
                 // margins at the sides.
@@ -111,7 +111,7 @@ public class DrumsScript : MonoBehaviour
 
 
 
-            if (checker == "centercolumn")
+            if (column == "centercolumn")
             {
                 // Same row order and bounds as the left column, taken from centercolumn.
                 thumb.GetComponent<UISprite>().leftAnchor.relative = 0.34f;
@@ -156,7 +156,7 @@ public class DrumsScript : MonoBehaviour
             }
 
 
-            if (checker == "rightcolumn")
+            if (column == "rightcolumn")
             {
                 // Same row order and bounds as the left column, taken from rightcolumn.
                 thumb.GetComponent<UISprite>().leftAnchor.relative = 0.66f;

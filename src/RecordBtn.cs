@@ -12,7 +12,7 @@ public class RecordBtn : MonoBehaviour {
 	
 	private string InstrumentName;
 	
-	private bool i;
+	private bool takesPlaying;
 	
 	private float max = 0;
 	private float current;
@@ -91,20 +91,20 @@ public class RecordBtn : MonoBehaviour {
 		
 		TrackLength = max;
 		
-		i = false;
+		takesPlaying = false;
 
 		foreach(GameObject recorder in Recorders)
 		{
 			if(recorder.GetComponent<Recorder>().clip != null)
 			{
 				recorder.GetComponent<Recorder>().Play();
-				i = true;
+				takesPlaying = true;
 			}
 		}
 		
 		// With no stored takes there is nothing to sync to, so capture waits for the first pad tap
 		// through TapScript.
-		if(!i)
+		if(!takesPlaying)
 		{
 			gvars.GetComponent<GvarsScript>().SetFirstRec(string.Empty);
 
